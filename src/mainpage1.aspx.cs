@@ -102,7 +102,7 @@ public static T FindControl<T>(Control startingControl, string id)
         for (int i = 0; i < controlCount; i++)
         {
             Control activeControl = startingControl.Controls[i];
-            if (activeControl is T)
+            if (activeControl is T && String.Compare(id, activeControl.ID, true) == 0)
             {
                 found = startingControl.Controls[i] as T;
                 if (String.Compare(id, found.ID, true) == 0)
