@@ -1,7 +1,7 @@
 <%@ Page Language="C#" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title>公告</title></head>
+<head runat="server"><meta charset="utf-8" /><title>公告</title></head>
 <body>
 <form id="form1" runat="server">
 <%-- 公告統一表單：Sel 為公告 UID，Sel2 為 HQ(總公司公告) 或 ST(門市公告) --%>

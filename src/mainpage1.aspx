@@ -7,6 +7,7 @@
 <!DOCTYPE html>
 <html>
 <head runat="server">
+  <meta charset="utf-8" />
   <title>主畫面</title>
   <script type="text/javascript">
     //公告於另一視窗開啟公告統一表單
@@ -75,7 +76,9 @@
     </ContentTemplate></asp:UpdatePanel>
   </dxrp:ASPxRoundPanel>
 </dxsp:ASPxSplitter>
-<asp:SqlDataSource ID="SqlDataSource1" runat="server" ConnectionString="<%$ ConnectionStrings:POS %>" ProviderName="<%$ ConnectionStrings:POS.ProviderName %>" />
+<asp:SqlDataSource ID="SqlDataSource1" runat="server" ConnectionString="<%$ ConnectionStrings:POS %>" ProviderName="<%$ ConnectionStrings:POS.ProviderName %>">
+  <SelectParameters></SelectParameters>
+</asp:SqlDataSource>
 <asp:EntityDataSource ID="edsPOS_storedat" runat="server" ConnectionString="name=POS" EntitySetName="POS_storedat" />
 <asp:SqlDataSource ID="sdsQRY1" runat="server" ConnectionString="<%$ ConnectionStrings:POS %>" ProviderName="<%$ ConnectionStrings:POS.ProviderName %>"
     SelectCommand="select sno,FA2,qty from dbo.makerec where comcode=@COMNO and sys_date=replace(convert(varchar, getdate(), 111), '/', '-') order by sno">

@@ -31,7 +31,8 @@ board_hq() {
 }
 board_store() {
   signin st1 && postback cbBoard1=門市公告 __EVENTTARGET=cbBoard1 &&
-  has '台北店-台北店排班表' && hasnt '台中店設備維修' && hasnt '台北店舊公告' && hasnt '今日有新消息發布' && hasnt '年終盤點通知'
+  has '台北店-台北店排班表' && hasnt '台中店設備維修' && hasnt '台北店舊公告' && hasnt '今日有新消息發布' && hasnt '年終盤點通知' &&
+  postback cbBoard1=總公司公告 __EVENTTARGET=cbBoard1 && has '總公司-年終盤點通知' && hasnt '台北店排班表'
 }
 figures_store() {
   signin st1 && has '製表日期時間' && has 'snoQRY1_0">1<' && has 'snoQRY2_0">3<' && has '<td>4710001</td><td>紅茶</td><td>3</td>' &&
