@@ -1,4 +1,4 @@
-# make: 建置替身元件及資料庫；make run: 啟動網站；make test: 建置、啟動、測試後停止
+# make: 建置替身元件及資料庫；make run: 啟動網站，make stop: 停止；make test: 建置、啟動、測試後停止
 PORT ?= 8080
 FCGI_PORT ?= 9000
 RUN = $(CURDIR)/build
@@ -18,15 +18,17 @@ define START
 mkdir -p $(RUN) && \
 printf 'daemon off; pid $(RUN)/nginx.pid; error_log $(RUN)/nginx.log;\nevents {}\nhttp { access_log off;\n server { listen 127.0.0.1:$(PORT); root $(CURDIR)/src;\n  location / { include /etc/nginx/fastcgi_params; fastcgi_param PATH_INFO ""; fastcgi_param SCRIPT_FILENAME $$document_root$$fastcgi_script_name; fastcgi_pass 127.0.0.1:$(FCGI_PORT); } } }\n' > $(RUN)/nginx.conf && \
 { fastcgi-mono-server4 --applications=/:$(CURDIR)/src --socket=tcp:127.0.0.1:$(FCGI_PORT) > $(RUN)/mono.log 2>&1 & echo $$! > $(RUN)/mono.pid; } && \
-{ nginx -p $(RUN) -c $(RUN)/nginx.conf & echo $$! > $(RUN)/nginx.run.pid; }
+{ nginx -p $(RUN) -c $(RUN)/nginx.conf > $(RUN)/nginx.out 2>&1 & echo $$! > $(RUN)/nginx.run.pid; }
 endef
 STOP = kill $$(cat $(RUN)/nginx.run.pid) $$(cat $(RUN)/mono.pid)
 
 run: all
-	@$(START); trap '$(STOP)' INT TERM; \
-	echo "sign in: http://127.0.0.1:$(PORT)/signin.axd?USER_ID=st1 (or USER_ID=hq)"; wait
+	@$(START); echo "sign in: http://127.0.0.1:$(PORT)/signin.axd?USER_ID=st1 (or USER_ID=hq); make stop to stop"
+
+stop:
+	$(STOP)
 
 test: all
 	@$(START); PORT=$(PORT) bash tests/pages.sh; rc=$$?; $(STOP); exit $$rc
 
-.PHONY: all run test
+.PHONY: all run stop test

@@ -6,7 +6,7 @@ pass=0; fail=0
 
 for i in $(seq 120); do [ "$(curl -s -o /dev/null -w '%{http_code}' "$BASE/signin.axd")" = 302 ] && break; sleep 1; done
 
-req() { code=$(curl -s -c "$T/cj" -b "$T/cj" -o "$T/page" -w '%{http_code}' "$@"); }
+req() { code=$(curl -s -m 60 -c "$T/cj" -b "$T/cj" -o "$T/page" -w '%{http_code}' "$@"); }
 signin() { rm -f "$T/cj"; req -L "$BASE/signin.axd?USER_ID=$1"; }
 get() { req "$BASE/$1"; }
 # 如瀏覽器送出表單：所給欄位，其餘為頁面的隱藏欄位及公告類別 (預設總公司公告)
