@@ -190,37 +190,37 @@ protected void Page_LoadComplete(object sender, EventArgs e)
    }
 }
 
-int COSNT_SUCCEED = 0;
+int CONST_SUCCEED = 0;
 
-int COSNT_FAILURE = 1;
+int CONST_FAILURE = 1;
 
-string CONST_STOER_HQ = "總公司公告";
+string CONST_STORE_HQ = "總公司公告";
 
-string CONST_STOER = "門市公告";
+string CONST_STORE = "門市公告";
 
 string CONST_TYPE_STORE_HQ = "1";
 
 string CONST_TYPE_STORE = "2";
 
-string COSNT_L1 = "1";
+string CONST_L1 = "1";
 
-string COSNT_L2 = "2";
+string CONST_L2 = "2";
 
-string COSNT_L3 = "3";
+string CONST_L3 = "3";
 
-short COSNT_USED = 0;
+short CONST_USED = 0;
 
-short COSNT_NOUSED = 1;
+short CONST_NOUSED = 1;
 
 bool NEW_TODAY;
 
 //公告資訊
-public bool rdBoard(string STORE_TYPE, string STORE_NO)
+public bool rdBoard(string BOARD_TYPE, string STORE_NO)
 {
    mainlib.mainfunc myfunc = new mainlib.mainfunc();  
    bool NEW_DT = false;
    //判斷目前是否查詢公司公告或門市公告
-   if(STORE_TYPE.Equals(CONST_STOER_HQ))
+   if(BOARD_TYPE.Equals(CONST_STORE_HQ))
    {
       SqlDataSource1.SelectCommand = "select " +
                                      "m.UID,m.NO_STORE,d.NM_STORE,m.SUBJECT,m.DESCRIPTIONHTML,"+
@@ -256,7 +256,7 @@ public bool rdBoard(string STORE_TYPE, string STORE_NO)
    System.Data.DataView myDV1 = new DataView();                    
   
    SqlDataSource1.SelectParameters.Clear();
-   if(!STORE_TYPE.Equals(CONST_STOER_HQ) && STORE_NO.Length > 0)
+   if(!BOARD_TYPE.Equals(CONST_STORE_HQ) && STORE_NO.Length > 0)
    {
       SqlDataSource1.SelectParameters.Add("NO_STORE", STORE_NO);
    }
@@ -343,7 +343,7 @@ public bool rdBoard(string STORE_TYPE, string STORE_NO)
           //內容以ASPxHTMLEditor為編輯器，轉換成純文字(去ASPxHTMLEditor編輯符號)呈現
          ASPxHeadline1.ContentText = myCONTENT.ToString();
          //公告內容查詢，以點選Headline名稱，取得網址傳遞到公告統一表單UTL_Board.aspx，在另外開啟視窗以供查看公告訊息
-         if(STORE_TYPE.Equals(CONST_STOER_HQ))
+         if(BOARD_TYPE.Equals(CONST_STORE_HQ))
          {
             ASPxHeadline1.NavigateUrl = "javascript:BoardPopUpWin('UTL_Board.aspx?Sel=" + myNOED.ToString() + "&Sel2=HQ')";
          }else
