@@ -144,7 +144,7 @@ protected void Page_Load(object sender, EventArgs e)
        else
        {
          showAlert(string.Format("您無此作業權限({0})。"
-                  ,Request.QueryString["Sel"].ToString() ));
+                  ,Request.QueryString["Sel"] ));
        }       
      }
      mybCbox1.SelectedIndex = 0;
@@ -338,17 +338,17 @@ public bool rdBoard(string BOARD_TYPE, string STORE_NO)
         
          DevExpress.Web.ASPxHeadline.ASPxHeadline ASPxHeadline1 = new DevExpress.Web.ASPxHeadline.ASPxHeadline();
          ASPxHeadline1.ID = string.Format("Headline{0}", myi);
-         ASPxHeadline1.HeaderText = string.Format("{0}-{1}", myNMSTORE, mySUBJECT.ToString());         
+         ASPxHeadline1.HeaderText = string.Format("{0}-{1}", myNMSTORE, mySUBJECT);         
          ASPxHeadline1.Date = mymsgdate;
           //內容以ASPxHTMLEditor為編輯器，轉換成純文字(去ASPxHTMLEditor編輯符號)呈現
-         ASPxHeadline1.ContentText = myCONTENT.ToString();
+         ASPxHeadline1.ContentText = myCONTENT;
          //公告內容查詢，以點選Headline名稱，取得網址傳遞到公告統一表單UTL_Board.aspx，在另外開啟視窗以供查看公告訊息
          if(BOARD_TYPE.Equals(CONST_STORE_HQ))
          {
-            ASPxHeadline1.NavigateUrl = "javascript:BoardPopUpWin('UTL_Board.aspx?Sel=" + myNOED.ToString() + "&Sel2=HQ')";
+            ASPxHeadline1.NavigateUrl = "javascript:BoardPopUpWin('UTL_Board.aspx?Sel=" + myNOED + "&Sel2=HQ')";
          }else
          {
-            ASPxHeadline1.NavigateUrl = "javascript:BoardPopUpWin('UTL_Board.aspx?Sel=" + myNOED.ToString() + "&Sel2=ST')";
+            ASPxHeadline1.NavigateUrl = "javascript:BoardPopUpWin('UTL_Board.aspx?Sel=" + myNOED + "&Sel2=ST')";
          }
          ASPxHeadline1.TailText = "<內詳>";
          ASPxHeadline1.BorderBottom.BorderStyle = System.Web.UI.WebControls.BorderStyle.Groove;
@@ -373,7 +373,6 @@ public bool rdBoard(string BOARD_TYPE, string STORE_NO)
 //查詢統計資訊
 public void rdQRY(string STORE_NO)
 {
-   mainlib.mainfunc myfunc = new mainlib.mainfunc();
    ASPxLabel ASPxLabel6 = this.FindControl<ASPxLabel>("ASPxLabel6");
    ASPxLabel6.Text = string.Format("製表日期時間　{0}", System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"));   
    rdQRY1(STORE_NO);
@@ -408,7 +407,6 @@ public void rdQRY3(string STORE_NO)
 //身份別取得查詢門市記號   
 protected void cbQRY_SelectedIndexChanged(object sender, EventArgs e)
 {
-  mainlib.mainfunc myfunc = new mainlib.mainfunc();
   ASPxLabel ASPxLabel6 = this.FindControl<ASPxLabel>("ASPxLabel6");
   ASPxLabel6.Text = string.Format("製表日期時間　{0}", System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"));   
                                 
@@ -485,7 +483,6 @@ protected void cbQRY_SelectedIndexChanged(object sender, EventArgs e)
    //查詢鍵
    protected void btnQRY_Click(object sender, EventArgs e)
    {
-     mainlib.mainfunc myfunc = new mainlib.mainfunc();
      ASPxLabel ASPxLabel6 = this.FindControl<ASPxLabel>("ASPxLabel6");
      ASPxLabel6.Text = string.Format("製表日期時間　{0}", System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"));     
             
