@@ -164,8 +164,7 @@ protected void Page_Load(object sender, EventArgs e)
      mySTORE_NO = myqCbox1.Text;
      if(mySTORE_NO.Length > 0 )
      {
-        string tmpNO_STORE = mySTORE_NO;
-        string[] array = tmpNO_STORE.Split(';');
+        string[] array = mySTORE_NO.Split(';');
         //讀取資訊分三部份
         string NO_STORE = array[(int)CONST_QRY_PART.NO_STORE].Trim();             
         string NM_STORE = array[(int)CONST_QRY_PART.NM_STORE].Trim();             
@@ -252,15 +251,13 @@ public bool rdBoard(string BOARD_TYPE, string STORE_NO)
                                         "order by m.MESGLEVEL,m.CREATE_DT desc";
       }     
    }      
-
-   System.Data.DataView myDV1 = new DataView();                    
   
    SqlDataSource1.SelectParameters.Clear();
    if(!BOARD_TYPE.Equals(CONST_STORE_HQ) && STORE_NO.Length > 0)
    {
       SqlDataSource1.SelectParameters.Add("NO_STORE", STORE_NO);
    }
-   myDV1 = (System.Data.DataView)SqlDataSource1.Select(DataSourceSelectArguments.Empty);
+   System.Data.DataView myDV1 = (System.Data.DataView)SqlDataSource1.Select(DataSourceSelectArguments.Empty);
    
    string myNOSTORE = string.Empty; //post store  
    string myNMSTORE = string.Empty;
@@ -290,9 +287,8 @@ public bool rdBoard(string BOARD_TYPE, string STORE_NO)
      
       mydt1 = myDV1.ToTable();    
           
-      foreach (DataRow dr1 in mydt1.Rows)
+      foreach (DataRow mydr in mydt1.Rows)
       {
-         DataRow mydr = dr1;                                     
          foreach(DataColumn dc1 in mydt1.Columns)
          {
             if(dc1.ColumnName == "UID")
@@ -414,8 +410,7 @@ protected void cbQRY_SelectedIndexChanged(object sender, EventArgs e)
   string myNO_STORE = myCbox.Text;         
   if(myNO_STORE.Length > 0)
   {      
-      string tmpNO_STORE = myNO_STORE;
-      string[] array = tmpNO_STORE.Split(';');
+      string[] array = myNO_STORE.Split(';');
    
       //讀取資訊分三部份
       string NO_STORE = array[(int)CONST_QRY_PART.NO_STORE].Trim(); 
@@ -495,8 +490,7 @@ protected void cbQRY_SelectedIndexChanged(object sender, EventArgs e)
       
      if(mySTORE_NO.Length > 0)
      {
-       string tmpNO_STORE = mySTORE_NO;
-       string[] array = tmpNO_STORE.Split(';');
+       string[] array = mySTORE_NO.Split(';');
    
        //讀取資訊分三部份
        string NO_STORE = array[(int)CONST_QRY_PART.NO_STORE].Trim(); 
@@ -541,8 +535,7 @@ protected void cbQRY_SelectedIndexChanged(object sender, EventArgs e)
                     
           if(mySTORE_NO.Length > 0 )
           {
-             string tmpNO_STORE = mySTORE_NO;
-             string[] array = tmpNO_STORE.Split(';');
+             string[] array = mySTORE_NO.Split(';');
              //讀取資訊分三部份
              string NO_STORE = array[(int)CONST_QRY_PART.NO_STORE].Trim(); 
              string NM_STORE = array[(int)CONST_QRY_PART.NM_STORE].Trim(); 
@@ -557,23 +550,19 @@ protected void cbQRY_SelectedIndexChanged(object sender, EventArgs e)
        e.Values.Clear();
        e.AddShowAll();
 
-       DataView myDV = new DataView();
-                   
        sdsPayQRY3.SelectCommand = string.Format("select barcode'plu_id',FA2'plu_name' from dbo.salerec where sys_date='{0}' and comcode=@comcode and len(RTRIM(barcode))>0 group by barcode,FA2 order by barcode", 
                                         System.DateTime.Now.ToString("yyyy-MM-dd"));
        sdsPayQRY3.SelectParameters.Clear();                   
        sdsPayQRY3.SelectParameters.Add("comcode", mySTORE_NO);
-       myDV = (System.Data.DataView)sdsPayQRY3.Select(DataSourceSelectArguments.Empty);
+       DataView myDV = (System.Data.DataView)sdsPayQRY3.Select(DataSourceSelectArguments.Empty);
        if(myDV.Count > 0)
        {
-          DataTable mydt = new DataTable();                    
-          mydt = myDV.ToTable(); 
+          DataTable mydt = myDV.ToTable(); 
           
           string mypluno = string.Empty;
           string plname = string.Empty;          
-          foreach (System.Data.DataRow dr in mydt.Rows)
+          foreach (System.Data.DataRow mydr in mydt.Rows)
           {
-             DataRow mydr = dr;
              foreach(System.Data.DataColumn dc in mydt.Columns)
              {
                if(dc.ColumnName == "plu_id")
